@@ -42,4 +42,14 @@ public partial class Preferences
         }
     }
     #endregion
+
+    public static void LoadPreferences() {
+        Instance.soundEnabled = MyUtils.LoadBool("SoundEnabled");
+        Instance.vibrationEnabled = MyUtils.LoadBool("VibrationEnabled");
+    }
+
+    public static void SavePreferences() {
+        MyUtils.SaveBool("SoundEnabled", Instance.soundEnabled);
+        MyUtils.SaveBool("VibrationEnabled", Instance.vibrationEnabled);
+    }
 }

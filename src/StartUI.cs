@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public partial class StartUI : MonoBehaviour
@@ -20,5 +21,11 @@ public partial class StartUI : MonoBehaviour
 
   private void Update()
   {
+  }
+
+  public static void StartGame()
+  {
+    Game.itemIndex = 1;
+    SceneManager.LoadScene("Game");
   }
 }

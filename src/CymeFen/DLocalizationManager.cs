@@ -8,5 +8,7 @@ namespace CymeFen
     /// Returns the static field, which is null until something assigns it.
     /// </summary>
     public static DLocalizationManager Instance => DLocalizationManager.instance;
+
+    private void Awake() => DLocalizationManager.instance = this;
   }
 }

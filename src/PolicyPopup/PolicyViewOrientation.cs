@@ -1,0 +1,8 @@
+namespace PolicyPopup
+{
+  public enum PolicyViewOrientation
+  {
+    Landscape,
+    Portrait
+  }
+}
