@@ -9,5 +9,9 @@ public class LinkOpener : MonoBehaviour, IPointerClickHandler, IEventSystemHandl
 {
   public void OnPointerClick(PointerEventData eventData)
   {
+    TMPro.TMP_Text text = this.GetComponent<TMPro.TMP_Text>();
+    int link = TMPro.TMP_TextUtilities.FindIntersectingLink(text, eventData.position, null);
+    if (link != -1)
+      Application.OpenURL(text.textInfo.linkInfo[link].GetLinkID());
   }
 }

@@ -1,6 +1,7 @@
 using CymeFen;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace PolicyPopup
 {
@@ -46,6 +47,9 @@ namespace PolicyPopup
 
     private void TryLoadNextScene()
     {
+      int nextScene = SceneManager.GetActiveScene().buildIndex + 1;
+      if (nextScene < SceneManager.sceneCountInBuildSettings)
+        SceneManager.LoadScene(nextScene);
     }
 
     private void Awake()
@@ -54,16 +58,32 @@ namespace PolicyPopup
 
     private void Start()
     {
+      if (this.IsPolicyAccepted || Application.platform == RuntimePlatform.IPhonePlayer && !this.showOnIos)
+      {
+        this.TryLoadNextScene();
+        return;
+      }
+      PolicyViewOrientation orientation = Screen.width > Screen.height ? PolicyViewOrientation.Landscape : PolicyViewOrientation.Portrait;
+      PolicyViewStyle style = this.styles[Random.Range(0, this.styles.Count)];
+      this.view.Init(orientation, style, this.urlLink, this.textSource);
+      this.view.OnUserAcceptsPolicy += () =>
+      {
+        this.AcceptPolicy();
+        this.TryLoadNextScene();
+      };
     }
 
     private void Update()
     {
+      if (Input.GetKeyDown(KeyCode.Escape))
+        this.QuitApplication();
     }
 
     private void AcceptPolicy() => this.IsPolicyAccepted = true;
 
     private void QuitApplication()
     {
+      Application.Quit();
     }
   }
 }

@@ -27,10 +27,20 @@ namespace PolicyPopup
       string urlLink,
       DTextSource textSource)
     {
+      this.window = orientation == PolicyViewOrientation.Landscape ? this.windowLandscape : this.windowPortrait;
+      this.windowLandscape.gameObject.SetActive(this.window == this.windowLandscape);
+      this.windowPortrait.gameObject.SetActive(this.window == this.windowPortrait);
+      this.window.Style = viewStyle;
+      this.window.headerText.text = textSource.GetText("policy_header");
+      this.window.mainText.text = textSource.GetText("policy_text") + " <color=#" + SFun.ColorToHex(viewStyle.hypertextColor) + "><link=\"" + urlLink + "\">" + urlLink + "</link></color>";
+      this.window.okText.text = textSource.GetText("policy_ok");
+      this.window.okButton.onClick.AddListener(() => this.OnUserAcceptsPolicy?.Invoke());
+      this.transitionCanvas.alpha = 0.0f;
     }
 
     private void Update()
     {
+      this.transitionCanvas.alpha = Mathf.Min(1f, this.transitionCanvas.alpha + Time.deltaTime / this.transitionsDuration);
     }
   }
 }

@@ -18,6 +18,11 @@ namespace PolicyPopup
     {
       set
       {
+        this.windowImage.sprite = value.windowImageSprite;
+        this.headerText.color = value.headerTextColor;
+        this.mainText.color = value.mainTextColor;
+        this.okButton.GetComponent<Image>().sprite = value.okButtonSprite;
+        this.okText.color = value.okTextColor;
       }
     }
   }
