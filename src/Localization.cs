@@ -26,6 +26,14 @@ public class Localization {
 	}
 
 	static Localization() {
+		inst = new Localization();
+		inst.LocalizationDict = new Dictionary<string, StrFormat>();
+		// One key a line: key, tab, English text, tab, Russian text.
+		foreach(string line in Resources.Load<TextAsset>("Localization").text.Split('\n')) {
+			string[] parts = line.TrimEnd('\r').Split('\t');
+			if(parts.Length == 3)
+				inst.LocalizationDict[parts[0]] = new StrFormat { EngBody = parts[1], RuBody = parts[2] };
+		}
 	}
 
 	public class StrFormat {

@@ -10,8 +10,11 @@ namespace CymeFen {
 		[SerializeField]
 		private LocalizedTextMP[] localizedTextMPs;
 
-		private void Start() {}
-		private void Localize() {}
+		private void Start() { Localize(); }
+		private void Localize() {
+			foreach(var localized in localizedTexts) localized.Localize();
+			foreach(var localized in localizedTextMPs) localized.Localize();
+		}
 	}
 	[System.Serializable]
 	public abstract class Localized {
@@ -25,12 +28,12 @@ namespace CymeFen {
 	public class LocalizedText:Localized {
 		public Text text;
 
-		public override void Localize() {}
+		public override void Localize() { text.text = DLocalizationManager.Instance.GetText(key); }
 	}
 	[System.Serializable]
 	public class LocalizedTextMP:Localized {
 		public TMPro.TextMeshProUGUI text;
 
-		public override void Localize() {}
+		public override void Localize() { text.text = DLocalizationManager.Instance.GetText(key); }
 	}
 }
