@@ -82,12 +82,16 @@ public class Drink : MonoBehaviour
         shakeDetectionThreshold = 0.7f;
         lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
         lowPassValue = Input.acceleration;
+        Input.gyro.enabled = true;
     }
 
     private void Update() {
         UpdateShaking();
         if(Game.itemIndex == 1)
             Fill();
+        UpdateLiquid();
+        timer += Time.deltaTime;
+        CheckThings();
     }
 
     private void FixedUpdate() {
@@ -98,6 +102,7 @@ public class Drink : MonoBehaviour
         acceleration = Input.acceleration;
         lowPassValue = Vector3.Lerp(lowPassValue, acceleration, lowPassFilterFactor);
         deltaAcceleration = acceleration - lowPassValue;
+        angleVelocity = Input.gyro.rotationRate.z;
     }
 
     private void UpdateShaking() {
@@ -108,18 +113,18 @@ public class Drink : MonoBehaviour
             isShaked = false;
         }
 #else
-        if(deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold)
+        if(deltaAcceleration.sqrMagnitude >= shakeDetectionThreshold) {
             isShaked = true;
-        else
+            if(!shakeAudioSource.isPlaying)
+                shakeAudioSource.Play();
+        } else
             isShaked = false;
 #endif
     }
 
     private void UpdateLiquid() {
-        if(space == 0) {
+        if(space == 0)
             isFilling = false;
-            return;
-        }
 
         float height = this.height - space;
         
@@ -185,7 +190,7 @@ public class Drink : MonoBehaviour
     }
 
     private void InitSounds() {
-        var ats = GetComponents<AudioSource>();
+        var ats = GetComponentsInChildren<AudioSource>();
         inAudioSource = ats.GetElementAtName("InSound");
         outAudioSource = ats.GetElementAtName("OutSound");
         shakeAudioSource = ats.GetElementAtName("ShakeSound");

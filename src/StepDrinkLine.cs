@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -11,9 +12,21 @@ public class StepDrinkLine : MonoBehaviour
 
   private void Start()
   {
+    StartCoroutine(Step());
   }
 
   private void Update()
   {
+  }
+
+  private IEnumerator Step()
+  {
+    SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+    while (true)
+    {
+      spriteRenderer.sprite = spArray[i];
+      yield return new WaitForSeconds(step);
+      i = (i + 1) % spArray.Length;
+    }
   }
 }
