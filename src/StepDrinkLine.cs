@@ -21,10 +21,9 @@ public class StepDrinkLine : MonoBehaviour
 
   private IEnumerator Step()
   {
-    SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
     while (true)
     {
-      spriteRenderer.sprite = spArray[i];
+      GetComponent<SpriteRenderer>().sprite = spArray[i];
       yield return new WaitForSeconds(step);
       i = (i + 1) % spArray.Length;
     }

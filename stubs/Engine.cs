@@ -242,6 +242,7 @@ namespace UnityEngine
 			if (m != null && b && b.gameObject.activeInHierarchy) Run(() => m.Invoke(b, null));
 		}
 
+		// Awake at once, but while a scene loads only once all its objects are built and set, as Unity's loader does.
 		internal static void Wake(GameObject go)
 		{
 			if (loading) return;
