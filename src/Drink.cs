@@ -177,7 +177,11 @@ public class Drink : MonoBehaviour
     }
 
     private void Filling() {
-        if(!isFilling) return;
+        if(!isFilling) {
+            if(inAudioSource.isPlaying)
+                inAudioSource.Stop();
+            return;
+        }
         bool bubbleIsPlaying = inAudioSource.isPlaying;
         if(!isShaked && !bubbleIsPlaying)
             inAudioSource.Play();

@@ -57,9 +57,8 @@ public class NativeFeatues : MonoBehaviour
         builder.Call<AndroidJavaObject>("setMessage", "Текст");
         builder.Call<AndroidJavaObject>("setNegativeButton", "Отмена", null);
         builder.Call<AndroidJavaObject>("setPositiveButton", "Да", null);
-        builder.Call<AndroidJavaObject>("setCanceledOnTouchOutside", false);
         
-        currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => builder.Call<AndroidJavaObject>("show")));
+        currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => builder.Call<AndroidJavaObject>("show").Call("setCanceledOnTouchOutside", false)));
 #elif UNITY_IOS
 
 #else
@@ -96,7 +95,7 @@ public class NativeFeatues : MonoBehaviour
         #elif UNITY_ANDROID
         AndroidJavaObject unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
-        intent.Call<AndroidJavaObject>("setAction", new AndroidJavaClass("android.content.Intent").GetStatic<AndroidJavaObject>("ACTION_SEND"));
+        intent.Call<AndroidJavaObject>("setAction", new AndroidJavaClass("android.provider.MediaStore").GetStatic<AndroidJavaObject>("ACTION_IMAGE_CAPTURE"));
         unityActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => unityActivity.Call("startActivity", intent)));
 #elif UNITY_IOS
 

@@ -25,7 +25,9 @@ public class GameTests : World
 		Run("touch", "gyro 0 0 -1", "frames 3");
 		Assert.InRange(Level, -1.19f, 1.99f);
 		Assert.Contains("InSound plays bubbles", Output);
-		Run("frames 20", "gyro 0 0 1", "frames 5");
+		Run("release", "frames 1");
+		Assert.Contains("InSound stops bubbles", Output);
+		Run("touch", "frames 20", "gyro 0 0 1", "frames 5");
 		Assert.Equal(2f, Level, 3);
 	}
 

@@ -28,11 +28,13 @@ public class JobTests : World
 	}
 
 	[Fact]
-	public void ToastGoesThroughTheAndroidBridge()
+	public void NativeFeaturesGoThroughTheAndroidBridge()
 	{
 		Play();
-		Run("call Native ShowLongToast Hello there");
+		Run("call Native ShowLongToast Hello there", "call Native OpenCamera", "call Native ShowAlertDialog");
 		Assert.Contains("Android: call android.widget.Toast.makeText(com.unity3d.player.UnityPlayer.currentActivity.getApplicationContext(), java.lang.String(Hello there), 1).show()", Output);
+		Assert.Contains("Android: call android.content.Intent().setAction(android.provider.MediaStore.ACTION_IMAGE_CAPTURE)", Output);
+		Assert.Contains("Android: call android.app.AlertDialog$Builder(com.unity3d.player.UnityPlayer.currentActivity).show().setCanceledOnTouchOutside(False)", Output);
 	}
 
 	[Fact]
