@@ -63,6 +63,8 @@ public class AdmobController : MonoBehaviour
 
     private void RequestInterstitial()
     {
+        if(interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(interId);
         // Each closed interstitial loads a fresh one, so IsLoaded goes false until the new ad
         // arrives.

@@ -74,6 +74,7 @@ public class SFun
         } else {
             action (true);
         }
+        www.Dispose();
     }
     //Передвижение в иерархии
     public static void moveInHierarchy(int delta, GameObject go) {

@@ -64,6 +64,8 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine($"Ads: interstitial {adUnitId} shown, closed by the player");
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
+
+		public void Destroy() => Console.WriteLine($"Ads: interstitial {adUnitId} destroyed");
 	}
 }
 

@@ -334,8 +334,9 @@ namespace UnityEngine
 	}
 
 	// A real HTTP GET through HttpClient, so the machine's proxy setting applies.
-	public class WWW
+	public class WWW : IDisposable
 	{
+		readonly HttpClient client = new HttpClient();
 		readonly Task request;
 		public string error { get; private set; }
 		public bool isDone => request.IsCompleted;
@@ -346,11 +347,12 @@ namespace UnityEngine
 		{
 			try
 			{
-				using var client = new HttpClient();
 				(await client.GetAsync(url)).EnsureSuccessStatusCode();
 			}
 			catch (Exception e) { error = e.Message; }
 		}
+
+		public void Dispose() => client.Dispose();
 	}
 
 	public enum SystemLanguage { English, Russian }
