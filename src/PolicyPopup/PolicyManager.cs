@@ -8,7 +8,7 @@ namespace PolicyPopup
   public class PolicyManager : MonoBehaviour
   {
     /// <summary>
-    /// Must match the literal key that IsPolicyAccepted reads and writes in PlayerPrefs.
+    /// The PlayerPrefs key that IsPolicyAccepted reads and writes.
     /// </summary>
     public const string PREFS_KEY = "PrivacyPolicyAccepted";
     public DTextSource textSource;
@@ -26,22 +26,22 @@ namespace PolicyPopup
         // PlayerPrefs is read only once; later reads return the cached value.
         if (!this.m_isPolicyAccepted.HasValue)
         {
-          if (!PlayerPrefs.HasKey("PrivacyPolicyAccepted"))
+          if (!PlayerPrefs.HasKey(PREFS_KEY))
           {
             // With no stored key, the setter writes 0, so the key exists from then on.
             this.IsPolicyAccepted = false;
             return false;
           }
           // Any stored value other than 1 counts as not accepted.
-          this.m_isPolicyAccepted = new bool?(PlayerPrefs.GetInt("PrivacyPolicyAccepted", 0) == 1);
+          this.m_isPolicyAccepted = PlayerPrefs.GetInt(PREFS_KEY, 0) == 1;
         }
         return this.m_isPolicyAccepted.Value;
       }
       set
       {
-        this.m_isPolicyAccepted = new bool?(value);
+        this.m_isPolicyAccepted = value;
         // PlayerPrefs has no bool type, so acceptance is stored as 1 and refusal as 0.
-        PlayerPrefs.SetInt("PrivacyPolicyAccepted", value ? 1 : 0);
+        PlayerPrefs.SetInt(PREFS_KEY, value ? 1 : 0);
       }
     }
 
