@@ -15,7 +15,7 @@ public class Drink : MonoBehaviour
     private float maxSpace;
     private float space;
 
-    [RangeAttribute (0, 100)]
+    [Range(0, 100)]
     public float relativeSpace;
 
     private bool isFilling;
@@ -126,12 +126,12 @@ public class Drink : MonoBehaviour
         if(space == 0)
             isFilling = false;
 
-        float height = this.height - space;
+        float liquidHeight = height - space;
         
         var pointLeft0 = points[0].point.position;
         var pointRight0 = points[1].point.position;
-        var pointRight1 = pointRight0 + Vector3.up * height;
-        var pointLeft1 = pointLeft0 + Vector3.up * height;
+        var pointRight1 = pointRight0 + Vector3.up * liquidHeight;
+        var pointLeft1 = pointLeft0 + Vector3.up * liquidHeight;
 
         UpdateLiquid(new Vector3[] {pointLeft0, pointRight0, pointRight1, pointLeft1});
     }
@@ -146,7 +146,6 @@ public class Drink : MonoBehaviour
         MeshFilter meshFilter = GetComponent<MeshFilter>();
         PolygonCollider2D polygonCollider2D = GetComponent<PolygonCollider2D>();
         polygonCollider2D.points = colliderPoints;
-		polygonCollider2D.CreateMesh(true, false);
 		meshFilter.mesh = polygonCollider2D.CreateMesh(true, false);
     }
 
@@ -158,10 +157,10 @@ public class Drink : MonoBehaviour
             isFilling = false;
 #else
         if(Input.touchCount > 0) {
-            var r = Input.GetTouch(0);
-            if(r.phase == TouchPhase.Began)
+            var touch = Input.GetTouch(0);
+            if(touch.phase == TouchPhase.Began)
                 isFilling = true;
-            else if(r.phase == TouchPhase.Ended)
+            else if(touch.phase == TouchPhase.Ended)
                 isFilling = false;
         } else {
             isFilling = false;
@@ -194,10 +193,10 @@ public class Drink : MonoBehaviour
     }
 
     private void InitSounds() {
-        var ats = GetComponentsInChildren<AudioSource>();
-        inAudioSource = ats.GetElementAtName("InSound");
-        outAudioSource = ats.GetElementAtName("OutSound");
-        shakeAudioSource = ats.GetElementAtName("ShakeSound");
+        var audioSources = GetComponentsInChildren<AudioSource>();
+        inAudioSource = audioSources.GetElementAtName("InSound");
+        outAudioSource = audioSources.GetElementAtName("OutSound");
+        shakeAudioSource = audioSources.GetElementAtName("ShakeSound");
         inAudioSource.clip = bubblesSound;
         inAudioSource.loop = true;
         outAudioSource.clip = outSound;
