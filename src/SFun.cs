@@ -21,7 +21,7 @@ public class SFun
         // throws.
         for (int i = 0; i < count; i++)
         {
-            t = t.transform.parent;
+            t = t.parent;
         }
         return t.gameObject;
     }
@@ -32,14 +32,14 @@ public class SFun
         // whole shared texture, not a copy.
         if (sprite.rect.width != sprite.texture.width)
         {
-            Texture2D newText = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
+            Texture2D newTexture = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
             Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x,
                                                          (int)sprite.textureRect.y,
                                                          (int)sprite.textureRect.width,
                                                          (int)sprite.textureRect.height);
-            newText.SetPixels(newColors);
-            newText.Apply();
-            return newText;
+            newTexture.SetPixels(newColors);
+            newTexture.Apply();
+            return newTexture;
         }
         else
             return sprite.texture;
@@ -49,8 +49,7 @@ public class SFun
     /// </summary>
     public static string ColorToHex(Color32 color)
     {
-        string hex = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-        return hex;
+        return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
     }
     
     public static Color HexToColor(string hex)
@@ -92,7 +91,6 @@ public class SFun
     }
     //Размер дочернего ГО в родительском
     public static Vector2 getSizeGameObjectChild(GameObject goParent, GameObject goChild) {
-        RectTransform rtP = goParent.GetComponent<RectTransform>();
         RectTransform rtC = goChild.GetComponent<RectTransform>();
         return rtC.rect.size;
     }
@@ -101,10 +99,9 @@ public class SFun
         // Takes the first two letters of the English culture name, for example "Russian (Russia)"
         // gives "ru"; this is not an ISO code for every language.
         string res = System.Globalization.CultureInfo.InstalledUICulture.EnglishName.Substring(0, 2).ToLower();
-        string rus = "ru";
 
         Debug.Log(res);
-        Debug.Log(res==rus);
+        Debug.Log(res == "ru");
 
         return res;
     } 
@@ -112,9 +109,8 @@ public class SFun
     //Сохранить текстуру в файл
     public static void SaveTextureToFile(Texture2D texture, string fileName)
     {
-        byte[] itemBGBytes = texture.EncodeToPNG();
         // Overwrites any existing file at that path.
-        System.IO.File.WriteAllBytes(fileName, itemBGBytes);
+        System.IO.File.WriteAllBytes(fileName, texture.EncodeToPNG());
     }
 
     /// <summary>
@@ -129,8 +125,6 @@ public class SFun
         splatPrototypes[textureNumberFrom] = splatPrototypes[textureNumberTo];
         splatPrototypes[textureNumberTo] = tmpSplat;
         terrainData.splatPrototypes = splatPrototypes;
-
-        return;
     }
 
     //Setting terrain texture
@@ -143,7 +137,5 @@ public class SFun
         splatPrototypes[0] = splatPrototypes[texture_level];
         splatPrototypes[texture_level] = tmpSplat;
         terrain_data.splatPrototypes = splatPrototypes;
-
-        return;
     }
 }
