@@ -7,7 +7,7 @@ using I18N.West;
 
 public class Localization {
 	public static Localization inst; 
-	public System.Collections.Generic.Dictionary<string, StrFormat> LocalizationDict;
+	public Dictionary<string, StrFormat> LocalizationDict;
 	public string GetString(string key) {
 		// Unknown keys come back unchanged, so a missing entry shows the key itself.
 		if(LocalizationDict.ContainsKey(key)) {

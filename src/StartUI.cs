@@ -14,7 +14,7 @@ public partial class StartUI : MonoBehaviour
   /// </summary>
   private void Start()
   {
-    this.playButton.onClick.AddListener(() => StartUI.StartGame());
+    this.playButton.onClick.AddListener(() => StartGame());
     this.moreGamesButton.onClick.AddListener(() => Application.OpenURL("6597468136283326708"));
     this.policyButton.onClick.AddListener(() => Application.OpenURL("https://policy.example/privacy"));
   }

@@ -7,8 +7,8 @@ namespace CymeFen
     /// <summary>
     /// Returns the static field, which is null until something assigns it.
     /// </summary>
-    public static DLocalizationManager Instance => DLocalizationManager.instance;
+    public static DLocalizationManager Instance => instance;
 
-    private void Awake() => DLocalizationManager.instance = this;
+    private void Awake() => instance = this;
   }
 }
